@@ -81,9 +81,8 @@ namespace ixdevel.httpd.Cryostasis
 			CompilerParameters cp = new CompilerParameters();
 			cp.GenerateInMemory = true;
 			
-			// Stripping the file URI prefix turns CodeBase into a path the compiler accepts,
-			// letting scripts use this assembly's types.
-			string executingAssemblyPath = GetType().Assembly.CodeBase.Replace(@"file:///", "");
+			// The assembly's file path lets scripts use this assembly's types.
+			string executingAssemblyPath = GetType().Assembly.Location;
 			cp.ReferencedAssemblies.Add(executingAssemblyPath);
 			cp.ReferencedAssemblies.AddRange(sdkfiles);
 			cp.ReferencedAssemblies.Add("System.dll");
@@ -91,8 +90,8 @@ namespace ixdevel.httpd.Cryostasis
             cp.ReferencedAssemblies.Add("System.Data.dll");
 			
 			CompilerResults cr = provider.CompileAssemblyFromFile(cp, file);
-			// Warnings are also in Errors, so any warning makes the load fail.
-			if (cr.Errors.Count > 0)
+			// Warnings are also in Errors; only real errors make the load fail.
+			if (cr.Errors.HasErrors)
 			{
 				StringBuilder errorMessage = new StringBuilder();
 				foreach (CompilerError error in cr.Errors)
