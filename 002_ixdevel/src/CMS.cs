@@ -296,10 +296,8 @@ namespace ixdevel
             WriteError("StackTrace: " + Ex.StackTrace);
             WriteError("TargetSite: " + Ex.TargetSite);
             WriteError("InnerException: " + Ex.InnerException);
-            // TargetSite is null for an exception that was never thrown, and this line then throws
-            // a NullReferenceException.
-            WriteError("TargetSite.Name: " + Ex.TargetSite.Name);
-            WriteError("TargetSite.MemberType: " + Ex.TargetSite.MemberType);
+            WriteError("TargetSite.Name: " + Ex.TargetSite?.Name);
+            WriteError("TargetSite.MemberType: " + Ex.TargetSite?.MemberType);
             // Prints the type name of the Data dictionary, not its entries.
             WriteError("Data: " + Ex.Data);
         }

@@ -101,14 +101,15 @@ namespace ixdevel.httpd.Cryostasis
 				throw(new Exception("Error compiling: " + errorMessage.ToString()));
 			}
 			
-			// The first type that can be built with no arguments and is a Script becomes the
-			// module; types whose constructor throws are skipped.
+			// The first type that can be built with no arguments and is a T becomes the
+			// module; types whose constructor throws are skipped, and the error is kept as the cause.
+			Exception createError = null;
 			foreach (Type obj in cr.CompiledAssembly.GetTypes())
 			{
 				try
 				{
 					object myParser = Activator.CreateInstance(obj);
-					if (myParser is Script)
+					if (myParser is T)
 					{
 						Modules.Add((Script)myParser);
 						Modules[Modules.Count - 1].FileName = InputFileInfo.Name;
@@ -117,14 +118,18 @@ namespace ixdevel.httpd.Cryostasis
 						return Modules[Modules.Count - 1];
 					}
 				}
+				catch(TargetInvocationException ex)
+				{
+					createError = ex.InnerException;
+				}
 				catch(Exception)
 				{
 				}
 			}
 
-            // Reached when no type in the script yields a Script instance, for example if all of
+            // Reached when no type in the script yields a T instance, for example if all of
             // them are abstract.
-            throw(new Exception());
+            throw(new Exception("No module could be created from " + InputFileInfo.Name, createError));
 		}
 
 		/// <summary>
