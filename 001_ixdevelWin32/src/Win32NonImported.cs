@@ -53,9 +53,9 @@ namespace ixdevel.Win32
 		{
 			// Packs as 0x00BBGGRR, red in the low byte, so R=0x11, G=0x22, B=0x33 gives
 			// 0x00332211. Alpha is dropped.
-			return (((int)color.B)<<16) |
-				   (((int)color.G)<<8 ) |
-				   (((int)color.R)    ) ;
+			return (color.B<<16) |
+				   (color.G<<8 ) |
+				    color.R      ;
 		}
 
 		/// <summary>
@@ -65,10 +65,10 @@ namespace ixdevel.Win32
 		public static Color IntToColor(int color)
 		{
 			int r,g,b;
-			r = (int)((color>>16) & 0xff );
-			g = (int)((color>>8 ) & 0xff );
-			b = (int) (color      & 0xff );
-			return Color.FromArgb(b,g,r);
+			b = (color>>16) & 0xff ;
+			g = (color>>8 ) & 0xff ;
+			r =  color      & 0xff ;
+			return Color.FromArgb(r,g,b);
 		}
 	}
 }
